@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIItemStackView : MonoBehaviour, IUIBaseView<ItemStackModel>
+{
+    [SerializeField] private Text itemName;
+    [SerializeField] private Image itemImage;
+    [SerializeField] private Text itemCount;
+    public void Initialise(ItemStackModel modelType)
+    {
+        itemName.text = modelType.name;
+        // The count gets an X prefix, so 3 is shown as "X3".
+        itemCount.text = "X" + modelType.count;
+        itemImage.sprite = modelType.sprite;
+    }
+}
