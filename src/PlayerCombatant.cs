@@ -176,6 +176,13 @@ public class PlayerCombatant : ICombatant
 
     private void OnMinionSwapped(int minionSwapIndex, UIMinionCardView arg2)
     {
+        // Picking the minion already out does nothing, so the controls stay usable.
+        if (minionSwapIndex == currentIndex)
+        {
+            return;
+        }
+
+        controls.cardListView.Hide();
         controls.SetInteractable(false);
 
         if (OnSwap != null)
