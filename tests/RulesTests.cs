@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -37,11 +38,12 @@ public class RulesTests
     [Fact]
     public void ProfileIsSavedLoadedBackAndDeleted()
     {
-        new Play();
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "minion-tests", Guid.NewGuid().ToString("N")));
         var profile = new Profile { id = 7, name = "Ash", worldPosition = new Vector3(1, 2, 3), worldRotation = Quaternion.Euler(0, 90, 0) };
         profile.minionData = new System.Collections.Generic.List<MinionData> { Minions().GetMinion(1) };
         profile.storyData.SetBool("metRival", true);
 
+        Assert.Empty(ProfileLoader.LoadProfiles());
         ProfileLoader.SaveProfile(profile);
         var loaded = ProfileLoader.LoadProfiles().Single();
 

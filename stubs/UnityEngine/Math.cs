@@ -32,7 +32,6 @@ namespace UnityEngine
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-        public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
@@ -77,7 +76,7 @@ namespace UnityEngine
 
         public static Quaternion identity => new Quaternion(Numerics.Quaternion.Identity);
 
-        Numerics.Quaternion ToNumerics() => x == 0 && y == 0 && z == 0 && w == 0 ? Numerics.Quaternion.Identity : new Numerics.Quaternion(x, y, z, w);
+        Numerics.Quaternion ToNumerics() => new Numerics.Quaternion(x, y, z, w);
 
         /// <summary>Rotates about z, then x, then y, in degrees.</summary>
         public static Quaternion Euler(float x, float y, float z) =>
@@ -108,7 +107,6 @@ namespace UnityEngine
         public const float Deg2Rad = PI / 180f;
 
         public static int Max(int a, int b) => Math.Max(a, b);
-        public static float Min(float a, float b) => Math.Min(a, b);
         public static int RoundToInt(float f) => (int)Math.Round(f);
         public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static float Sin(float f) => (float)Math.Sin(f);
