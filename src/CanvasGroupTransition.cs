@@ -35,7 +35,9 @@ public class CanvasGroupTransition : AbstractTransition
     public override void PlayForward()
     {
         Debug.Log(gameObject.activeInHierarchy);
-        // Unity starts a coroutine only while this object is active in the hierarchy.
+        // Unity starts a coroutine only while this object is active in the hierarchy. A fade the
+        // other way stops first, so the two do not undo each other.
+        StopAllCoroutines();
         StartCoroutine(TransitionForward());
         // Interactivity changes when the fade begins, not when it finishes.
         if (controlInteractable)
@@ -48,6 +50,7 @@ public class CanvasGroupTransition : AbstractTransition
     public override void PlayReverse()
     {
         Debug.Log(gameObject.activeInHierarchy);
+        StopAllCoroutines();
         StartCoroutine(TransitionBackward());
         if (controlInteractable)
         {

@@ -330,9 +330,9 @@ public class CombatController : MonoBehaviour
 
         // Health is written back to the stored data before the index changes, so the previous
         // minion keeps its damage.
-        currentCombatant.GetMinionData(leftCombatant.GetCurrentMinionIndex()).health = GetCurrentMinion().Data.health;
+        currentCombatant.GetMinionData(currentCombatant.GetCurrentMinionIndex()).health = GetCurrentMinion().Data.health;
         currentCombatant.SetCurrentIndex(index);
-        GetCurrentMinion().SetFrom(leftCombatant.GetMinionData(leftCombatant.GetCurrentMinionIndex()), false);
+        GetCurrentMinion().SetFrom(currentCombatant.GetMinionData(currentCombatant.GetCurrentMinionIndex()), false);
         // Swapping uses up the turn.
         SwapCurrentCombatant();
     }

@@ -144,6 +144,7 @@ public class PlayerInputKeyboard : MonoBehaviour
         // Clearing the flag allows the next encounter, and the portraits are rebuilt to show
         // health and experience after the battle.
         isInCombat = false;
+        combatController.OnCombatEnd -= CombatFinished;
         portrait.Initialise(playerTrainer.Minions);
     }
 }

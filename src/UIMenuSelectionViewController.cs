@@ -48,6 +48,7 @@ public class UIMenuSelectionViewController : BaseUITransitionViewController
         saveButton.onClick.RemoveListener(OnSaveButtonClicked);
         loadButton.onClick.RemoveListener(OnLoadButtonClicked);
         statsButton.onClick.RemoveListener(OnStatsButtonClicked);
+        quitButton.onClick.RemoveListener(OnQuitButtonClicked);
     }
     /// <summary>
     /// Panels toggle independently; opening one does not close the others.

@@ -19,4 +19,10 @@ public class UIMinimapView : MonoBehaviour
         minimapCamera.targetTexture = renderTexture;
         rawImage.texture = renderTexture;
     }
+
+    private void OnDestroy()
+    {
+        // A texture made in code is not freed with the view, so it goes with it here.
+        Destroy(renderTexture);
+    }
 }

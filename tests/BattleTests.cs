@@ -98,6 +98,14 @@ public class BattleTests
         Assert.Equal("Pebble", Play.Get<Minion>().Data.minionName);
         Assert.Equal(36 - 2, Party(1).health);
         Assert.DoesNotContain("MinionCard", play.Screen);
+
+        // The same swap by a combatant on the right side.
+        play = Play.World();
+        play.Run("seed 0");
+        Play.Get<CombatController>().InitialiseCombat(new SingleRandomEncounter(Minions.GetMinion(4)), new PlayerCombatant(Play.Get<Trainer>(), Play.Get<PlayerInputKeyboard>().PlayerCombatControls));
+        play.Run("click Swap", "click MinionCard(Clone)#2", "wait 2");
+        Assert.Contains("Puddle at (-2.00, 0.00, 6.00)", play.Screen);
+        Assert.Contains("Pebble at (2.00, 0.00, 6.00)", play.Screen);
     }
 
     [Fact]

@@ -122,6 +122,10 @@ public class WorldTests
             Assert.Contains(panel + " [alpha 0.00]", play.Screen);
         }
 
+        // Closing halfway through the fade in fades back out.
+        play.Run("click Inventory", "wait 0.5", "click Inventory", "wait 1");
+        Assert.Contains("InventoryPanel [alpha 0.00]", play.Screen);
+
         play.Run("click Menu", "wait 1");
         Assert.Contains("PauseMenu [alpha 0.00]", play.Screen);
         Assert.Contains("Save does not take clicks", play.Run("click Save"));
