@@ -279,11 +279,11 @@ public class CombatController : MonoBehaviour
 
         // The ability index selects from the learned ability ids, which are then looked up in the
         // database.
-        AbilityData r_ability = playerCombatControls.abilityDataService.GetAbility(GetCurrentMinion().Data.learnedAbilities[abilityIndex]);
+        AbilityData ability = playerCombatControls.abilityDataService.GetAbility(GetCurrentMinion().Data.learnedAbilities[abilityIndex]);
 
         // Runs on the prefab asset itself rather than an instance; the callback hands on the turn
         // once the animation and damage finish.
-        r_ability.abilityPrefab.Execute(
+        ability.abilityPrefab.Execute(
             GetCurrentMinion(),
             GetOtherMinion(),
             () =>

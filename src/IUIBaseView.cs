@@ -5,5 +5,5 @@ public interface IUIBaseView<ModelType>
     /// <summary>
     /// Called once on each new view, right after it is spawned, with the model it shows.
     /// </summary>
-    void Initialise(ModelType modelType);
+    void Initialise(ModelType model);
 }

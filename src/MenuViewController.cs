@@ -44,11 +44,11 @@ public class MenuViewController : BaseViewController
         }
     }
 
-    private void OnProfileDeleted(Profile obj)
+    private void OnProfileDeleted(Profile profile)
     {
         // Removes the file, then rebuilds from disk so the rows show only what remains.
-        ProfileLoader.DeleteProfile(obj);
-        profiles.Remove(obj);
+        ProfileLoader.DeleteProfile(profile);
+        profiles.Remove(profile);
         Initialise();
     }
 

@@ -174,7 +174,7 @@ public class PlayerCombatant : ICombatant
         controls.cardListView.OnMinionSelected = OnMinionSwapped;
     }
 
-    private void OnMinionSwapped(int minionSwapIndex, UIMinionCardView arg2)
+    private void OnMinionSwapped(int minionSwapIndex, UIMinionCardView cardView)
     {
         // Picking the minion already out does nothing, so the controls stay usable.
         if (minionSwapIndex == currentIndex)

@@ -38,9 +38,9 @@ public class PlayerInputKeyboard : MonoBehaviour
         portrait.Initialise(playerTrainer.Minions);
     }
 
-    private void OnMinionSelected(int arg1, UIMinionCardView arg2)
+    private void OnMinionSelected(int minionIndex, UIMinionCardView cardView)
     {
-        playerTrainer.MainMinion = playerTrainer.Minions[arg1];
+        playerTrainer.MainMinion = playerTrainer.Minions[minionIndex];
     }
 
     /// <summary>

@@ -24,16 +24,16 @@ public class UIBaseContainerView<ViewType, ModelType> : BaseUITransitionViewCont
 
     private GameObject draggingObject;
 
-    public virtual void Initialise(List<ModelType> minionData)
+    public virtual void Initialise(List<ModelType> modelData)
     {
         // Views from any earlier call are destroyed first, so calling this again replaces the list
         // instead of adding to it.
         ClearViews();
-        foreach (var minion in minionData)
+        foreach (var model in modelData)
         {
-            var uiMinionList = Instantiate(prefab, parent);
-            uiMinionList.Initialise(minion);
-            prefabInstances.Add(uiMinionList);
+            var view = Instantiate(prefab, parent);
+            view.Initialise(model);
+            prefabInstances.Add(view);
         }
     }
 
@@ -69,16 +69,16 @@ public class UIBaseContainerView<ViewType, ModelType> : BaseUITransitionViewCont
         draggingObject.transform.Translate(eventData.delta.x, eventData.delta.y, 0f);
         // The sibling index comes from the horizontal pointer position divided by dragSizeValue.
         // With 100, x=250 gives index 2. A zero dragSizeValue makes the division undefined.
-        var sibliingIndex = Mathf.FloorToInt(eventData.position.x / dragSizeValue);
-        draggingObject.transform.SetSiblingIndex(sibliingIndex);
+        var siblingIndex = Mathf.FloorToInt(eventData.position.x / dragSizeValue);
+        draggingObject.transform.SetSiblingIndex(siblingIndex);
     }
 
     public void OnEndDrag(PointerEventData eventData)
     {
         if (draggingObject != null)
         {
-            var sibliingIndex = Mathf.FloorToInt(eventData.position.x / dragSizeValue);
-            draggingObject.transform.SetSiblingIndex(sibliingIndex);
+            var siblingIndex = Mathf.FloorToInt(eventData.position.x / dragSizeValue);
+            draggingObject.transform.SetSiblingIndex(siblingIndex);
         }
         // Cleared even when no drag began, so the next drag always starts fresh.
         draggingObject = null;

@@ -5,5 +5,5 @@ using UnityEngine;
 /// </summary>
 public abstract class UIBaseView<T> : BaseUITransitionViewController,IUIBaseView<T> 
 {
-    public abstract void Initialise(T modelType);
+    public abstract void Initialise(T model);
 }
