@@ -21,9 +21,7 @@ public class AbilityDatabase : ScriptableObject, IEnumerable<AbilityData>
         abilities[id].id = id;
 
         // Hands out a copy so callers cannot alter the asset's own entry.
-        AbilityData newAbility = new AbilityData(abilities[id]);
-
-        return newAbility;
+        return new AbilityData(abilities[id]);
     }
 
     public IEnumerator<AbilityData> GetEnumerator()

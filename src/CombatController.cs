@@ -209,7 +209,7 @@ public class CombatController : MonoBehaviour
 
     private bool IsLeft()
     {
-        return currentCombatant == leftCombatant ? true : false;
+        return currentCombatant == leftCombatant;
     }
 
     /// <summary>

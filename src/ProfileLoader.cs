@@ -24,8 +24,7 @@ public class ProfileLoader
         foreach (var file in files)
         {
             string contents = File.ReadAllText(file);
-            Profile returnData = JsonUtility.FromJson<Profile>(contents);
-            profiles.Add(returnData);
+            profiles.Add(JsonUtility.FromJson<Profile>(contents));
         }
         return profiles;
     }

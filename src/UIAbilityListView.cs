@@ -24,9 +24,7 @@ public class UIAbilityListView : MonoBehaviour
             UIAbilityView view = Instantiate(abilityViewPrefab, abilityViewParent, false);
             view.OnAbilitySelected += AbilitySelected;
 
-            AbilityData d = abilityDataService.GetAbility(ability);
-
-            view.FromData(minionData, index, d.name);
+            view.FromData(minionData, index, abilityDataService.GetAbility(ability).name);
             abilityViews.Add(view);
 
 

@@ -53,8 +53,7 @@ public class UIMinionCardListView : MonoBehaviour
         if (reOrderOnClick)
         {
             // put it to the front
-            RectTransform rectTransform = cardView.transform as RectTransform;
-            rectTransform.SetAsFirstSibling();
+            cardView.transform.SetAsFirstSibling();
         }
        
         OnMinionSelected?.Invoke(minionIndex,cardView);
